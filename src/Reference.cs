@@ -79,6 +79,326 @@ namespace BraviRen {
         }
     }
     
+    [System.ServiceModel.MessageContractAttribute(WrapperName="GetUserProfile", WrapperNamespace="http://ws.rewardsvc.example/AwardConnectionGeneric", IsWrapped=true)]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public class GetUserProfileRequest {
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://ws.rewardsvc.example/AwardConnectionGeneric", Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public BraviRen.UserProfileRequestDTO RequestObject;
+        
+        public GetUserProfileRequest() {
+        }
+        
+        public GetUserProfileRequest(BraviRen.UserProfileRequestDTO RequestObject) {
+            this.RequestObject = RequestObject;
+        }
+    }
+    
+    [System.ServiceModel.MessageContractAttribute(WrapperName="GetUserProfileResponse", WrapperNamespace="http://ws.rewardsvc.example/AwardConnectionGeneric", IsWrapped=true)]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public class GetUserProfileResponse {
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://ws.rewardsvc.example/AwardConnectionGeneric", Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public BraviRen.UserProfileResponseDTO GetUserProfileResult;
+        
+        public GetUserProfileResponse() {
+        }
+        
+        public GetUserProfileResponse(BraviRen.UserProfileResponseDTO GetUserProfileResult) {
+            this.GetUserProfileResult = GetUserProfileResult;
+        }
+    }
+    
+    [System.ServiceModel.MessageContractAttribute(WrapperName="ProcessOrder", WrapperNamespace="http://ws.rewardsvc.example/AwardConnectionGeneric", IsWrapped=true)]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public class ProcessOrderRequest {
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://ws.rewardsvc.example/AwardConnectionGeneric", Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public BraviRen.ProcessOrderRequestDTO RequestObject;
+        
+        public ProcessOrderRequest() {
+        }
+        
+        public ProcessOrderRequest(BraviRen.ProcessOrderRequestDTO RequestObject) {
+            this.RequestObject = RequestObject;
+        }
+    }
+    
+    [System.ServiceModel.MessageContractAttribute(WrapperName="ProcessOrderResponse", WrapperNamespace="http://ws.rewardsvc.example/AwardConnectionGeneric", IsWrapped=true)]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public class ProcessOrderResponse {
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://ws.rewardsvc.example/AwardConnectionGeneric", Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public BraviRen.ProcessOrderResponseDTO ProcessOrderResult;
+        
+        public ProcessOrderResponse() {
+        }
+        
+        public ProcessOrderResponse(BraviRen.ProcessOrderResponseDTO ProcessOrderResult) {
+            this.ProcessOrderResult = ProcessOrderResult;
+        }
+    }
+    
+    [System.ServiceModel.MessageContractAttribute(WrapperName="AdjustOrder", WrapperNamespace="http://ws.rewardsvc.example/AwardConnectionGeneric", IsWrapped=true)]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public class AdjustOrderRequest {
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://ws.rewardsvc.example/AwardConnectionGeneric", Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public BraviRen.AdjustOrderRequestDTO RequestObject;
+        
+        public AdjustOrderRequest() {
+        }
+        
+        public AdjustOrderRequest(BraviRen.AdjustOrderRequestDTO RequestObject) {
+            this.RequestObject = RequestObject;
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ws.rewardsvc.example/AwardConnectionGeneric")]
+    public partial class AuthenticationObject {
+        
+        public string UserName;
+        
+        public string Password;
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ws.rewardsvc.example/AwardConnectionGeneric")]
+    public partial class ResponseDTO {
+        
+        public string ResponseCode;
+        
+        public string ResponseDescription;
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ws.rewardsvc.example/AwardConnectionGeneric")]
+    public partial class UserProfileRequestDTO {
+        
+        public BraviRen.AuthenticationObject authObj;
+        
+        public string programID;
+        
+        public string userLogin;
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ws.rewardsvc.example/AwardConnectionGeneric")]
+    public partial class UserProfileResponseDTO {
+        
+        public BraviRen.ResponseDTO ResponseObject;
+        
+        public string UserLogin;
+        
+        public string FirstName;
+        
+        public string LastName;
+        
+        public string Email;
+        
+        public string Phone;
+        
+        public string BusinessName;
+        
+        public string AddressLine1;
+        
+        public string AddressLine2;
+        
+        public string City;
+        
+        public string StateProvinceCode;
+        
+        public string StateProvinceName;
+        
+        public string PostalCode;
+        
+        public string CountryCode;
+        
+        public int PointBalance;
+        
+        public decimal PointDollarValue;
+        
+        public bool AllowRedeem;
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ws.rewardsvc.example/AwardConnectionGeneric")]
+    public partial class ProcessOrderRequestDTO {
+        
+        public BraviRen.AuthenticationObject authObj;
+        
+        public BraviRen.ClientOrderDTO clientOrder;
+        
+        public BraviRen.ClientOrderLineItemDTOCollection ClientOrderLineItems;
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ws.rewardsvc.example/AwardConnectionGeneric")]
+    public partial class ClientOrderDTO {
+        
+        public string ProgramID;
+        
+        public string StoreName;
+        
+        public string UserLogin;
+        
+        public string ClientOrderID;
+        
+        public string ClientTransactionID;
+        
+        public int OrderTotalPoints;
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ws.rewardsvc.example/AwardConnectionGeneric")]
+    public partial class ClientOrderLineItemDTO {
+        
+        public int LineNumber;
+        
+        public string StoreCode;
+        
+        public string ProductID;
+        
+        public string ItemName;
+        
+        public int Quantity;
+        
+        public string ShipFirstName;
+        
+        public string ShipLastName;
+        
+        public string ShipAddressLine1;
+        
+        public string ShipAddressLine2;
+        
+        public string ShipCity;
+        
+        public string ShipStateProvinceCode;
+        
+        public string ShipPostalCode;
+        
+        public string ShipCountryCode;
+        
+        public string Phone;
+        
+        public string Email;
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ws.rewardsvc.example/AwardConnectionGeneric")]
+    public partial class ProcessOrderResponseDTO {
+        
+        public BraviRen.ResponseDTO ResponseObject;
+        
+        public string MIOrderID;
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ws.rewardsvc.example/AwardConnectionGeneric")]
+    public partial class AdjustOrderRequestDTO {
+        
+        public BraviRen.AuthenticationObject authObj;
+        
+        public BraviRen.AdjustOrderDTO adjustOrder;
+        
+        public BraviRen.AdjustOrderLineItemDTOCollection AdjustOrderLineItems;
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ws.rewardsvc.example/AwardConnectionGeneric")]
+    public partial class AdjustOrderDTO {
+        
+        public string ProgramID;
+        
+        public string StoreName;
+        
+        public string UserLogin;
+        
+        public string MIOrderID;
+        
+        public string OriginalClientOrderID;
+        
+        public string NewClientOrderID;
+        
+        public string NewClientTransactionID;
+        
+        public int OrderTotalAdjustPoints;
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ws.rewardsvc.example/AwardConnectionGeneric")]
+    public partial class AdjustOrderLineItemDTO {
+        
+        public int LineNumber;
+        
+        public string ProductID;
+        
+        public string ItemName;
+        
+        public int Quantity;
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ws.rewardsvc.example/AwardConnectionGeneric")]
+    public partial class AdjustOrderResponseDTO {
+        
+        public BraviRen.ResponseDTO ResponseObject;
+        
+        public string MITransactionID;
+    }
+    
     public class AdjustOrderLineItemDTOCollection : System.Collections.ObjectModel.Collection<BraviRen.AdjustOrderLineItemDTO> {
         
         public AdjustOrderLineItemDTOCollection() {
