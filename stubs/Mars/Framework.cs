@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
 using Obvifen.MMS.Entities;
@@ -130,7 +131,7 @@ namespace MarsFramework.Helpers
         private static void Write(Severity severity, IEvent marsEvent, string applicationName, string message, string detail)
         {
             string eventId = marsEvent == null ? "-" : marsEvent.EventID.ToString();
-            string oneLine = string.Join(" ", (detail ?? string.Empty).Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
+            string oneLine = string.Concat((detail ?? string.Empty).Split('\r', '\n').Select(line => line.Trim()));
             Console.Error.WriteLine("LOG {0} {1} event={2} app={3}: {4} {5}", DateTime.Now.ToString("o"), severity, eventId, applicationName, message, oneLine);
         }
     }
