@@ -2038,10 +2038,9 @@ namespace BraviRen
                     stringWriter = new StringWriter();
                     xmlSerializer.Serialize(stringWriter, objToSerialize, ns);
                     message = stringWriter.ToString();
-                    // This removes the 41-character prefix written by StringWriter: the
-                    // 39-character utf-16 XML declaration plus a CRLF. Output shorter than that
-                    // throws.
-                    message = message.Substring(41);
+                    // This removes the utf-16 XML declaration written by StringWriter and the
+                    // line end after it, whether CRLF or LF.
+                    message = message.Substring(message.IndexOf("?>") + 2).TrimStart();
                 }
 
             }
