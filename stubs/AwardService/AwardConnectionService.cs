@@ -97,17 +97,18 @@ namespace AwardService
             {
                 refusal = Answer("03", "No order has that MIOrderID.");
             }
-            else if (refusal == null && adjustOrder.OrderTotalAdjustPoints > order.PointsLeft)
+            if (refusal == null && adjustOrder.OrderTotalAdjustPoints > order.PointsLeft)
             {
                 refusal = Answer("05", "The adjustment is more than the order has left.");
             }
-            else if (refusal == null)
+            if (refusal != null)
             {
-                order.PointsLeft -= adjustOrder.OrderTotalAdjustPoints;
-                participants[order.ClientOrder.UserLogin].PointBalance += adjustOrder.OrderTotalAdjustPoints;
-                return new AdjustOrderResponse(new AdjustOrderResponseDTO { ResponseObject = Answer("0", "Success"), MITransactionID = NewId("MIT") });
+                return new AdjustOrderResponse(new AdjustOrderResponseDTO { ResponseObject = refusal });
             }
-            return new AdjustOrderResponse(new AdjustOrderResponseDTO { ResponseObject = refusal });
+
+            order.PointsLeft -= adjustOrder.OrderTotalAdjustPoints;
+            participants[order.ClientOrder.UserLogin].PointBalance += adjustOrder.OrderTotalAdjustPoints;
+            return new AdjustOrderResponse(new AdjustOrderResponseDTO { ResponseObject = Answer("0", "Success"), MITransactionID = NewId("MIT") });
         }
 
         private ResponseDTO Check(AuthenticationObject authObj, string requestProgramId, string userLogin, ref UserProfileResponseDTO participant)
