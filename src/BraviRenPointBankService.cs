@@ -772,10 +772,7 @@ namespace BraviRen
                         }
                         else
                         {
-                            // ResponseDescription.ToString() throws if the description is null.
-                            // The public wrapper would then report PROCESS_FAILURE instead of the
-                            // mapped provider error.
-                            pointBalanceResponse.status = GetMarsStatusFromBraviRenResponse(braviRenPointBalanceResponse.GetUserProfileResult.ResponseObject.ResponseCode, braviRenPointBalanceResponse.GetUserProfileResult.ResponseObject.ResponseDescription.ToString());
+                            pointBalanceResponse.status = GetMarsStatusFromBraviRenResponse(braviRenPointBalanceResponse.GetUserProfileResult.ResponseObject.ResponseCode, braviRenPointBalanceResponse.GetUserProfileResult.ResponseObject.ResponseDescription);
                         }
                     }
                 }
