@@ -896,8 +896,8 @@ namespace BraviRen
             }
             finally
             {
-                // The client is only dereferenced here. It is never closed or aborted in this
-                // method.
+                // The client is closed, or aborted if it faulted, so no channel stays open.
+                CloseClient(braviRenWebServiceClient);
                 braviRenWebServiceClient = null;
             }
 
@@ -970,6 +970,34 @@ namespace BraviRen
             catch
             {
                 throw;
+            }
+        }
+
+        /// <summary>
+        /// Closes a provider client after its call so its channel and connection are released.
+        /// A faulted client, or one that fails to close, is aborted instead.
+        /// </summary>
+        private static void CloseClient(MIWebServiceAwardConnectionSoapClient braviRenWebServiceClient)
+        {
+            if (null == braviRenWebServiceClient)
+            {
+                return;
+            }
+
+            try
+            {
+                if (braviRenWebServiceClient.State == System.ServiceModel.CommunicationState.Faulted)
+                {
+                    braviRenWebServiceClient.Abort();
+                }
+                else
+                {
+                    braviRenWebServiceClient.Close();
+                }
+            }
+            catch
+            {
+                braviRenWebServiceClient.Abort();
             }
         }
 
@@ -1260,6 +1288,7 @@ namespace BraviRen
             }
             finally
             {
+                CloseClient(braviRenWebServiceClient);
                 braviRenWebServiceClient = null;
             }
 
@@ -1595,6 +1624,7 @@ namespace BraviRen
             }
             finally
             {
+                CloseClient(braviRenWebServiceClient);
                 braviRenWebServiceClient = null;
             }
 

@@ -41,6 +41,7 @@ namespace BraviRen.Tests
             AssertStatus(ErrorFields.SUCCESS, result.status);
             Assert.Equal("900", result.participant.pointBalance.pointBalance);
             Assert.Equal(9.00m.ToString(), result.participant.pointBalance.pointCurrency);
+            Assert.Equal(0, OpenChannels.Count);
         }
 
         [Fact]
@@ -85,6 +86,7 @@ namespace BraviRen.Tests
 
             Assert.False(string.IsNullOrEmpty(reference));
             Assert.Equal(before - 300, Balance("ann.lee"));
+            Assert.Equal(0, OpenChannels.Count);
         }
 
         [Fact]
@@ -102,6 +104,7 @@ namespace BraviRen.Tests
             AssertStatus(ErrorFields.SUCCESS, result.status);
             Assert.False(string.IsNullOrEmpty(result.transactionInformation.transactionReferenceCode));
             Assert.Equal(before, Balance("ann.lee"));
+            Assert.Equal(0, OpenChannels.Count);
         }
 
         [Fact]
