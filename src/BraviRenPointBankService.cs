@@ -77,7 +77,7 @@ namespace BraviRen
                 // This logs against marsEvent, which is only set once the inner method has
                 // started. If the failure happened earlier, the entry is attached to the event
                 // left by the previous call on this instance.
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, (Exception)e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
                 return accountInfoResponse;
             }
 
@@ -295,7 +295,7 @@ namespace BraviRen
                 parameter.Add("ErrorCode", this.GetStatusCodeFromErrorMessage(ErrorFields.PROCESS_FAILURE).ToString());
                 parameter.Add("ErrorDescription", "ProcessingError");
                 cancelPointResponse.status = this.PopulateStatus(ErrorFields.PROCESS_FAILURE, parameter, true);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, (Exception)e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
                 return cancelPointResponse;
             }
 
@@ -442,7 +442,7 @@ namespace BraviRen
                 parameter.Add("ErrorCode", this.GetStatusCodeFromErrorMessage(ErrorFields.PROCESS_FAILURE).ToString());
                 parameter.Add("ErrorDescription", "ProcessingError");
                 demographicsResponse.status = this.PopulateStatus(ErrorFields.PROCESS_FAILURE, parameter, true);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, (Exception)e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
                 return demographicsResponse;
             }
 
@@ -642,7 +642,7 @@ namespace BraviRen
                 parameter.Add("ErrorCode", this.GetStatusCodeFromErrorMessage(ErrorFields.PROCESS_FAILURE).ToString());
                 parameter.Add("ErrorDescription", "ProcessingError");
                 issuePointResponse.status = this.PopulateStatus(ErrorFields.PROCESS_FAILURE, parameter, true);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, (Exception)e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
                 return issuePointResponse;
             }
 
@@ -673,7 +673,7 @@ namespace BraviRen
                 parameter.Add("ErrorCode", this.GetStatusCodeFromErrorMessage(ErrorFields.PROCESS_FAILURE).ToString());
                 parameter.Add("ErrorDescription", "ProcessingError");
                 pointBalanceResponse.status = this.PopulateStatus(ErrorFields.PROCESS_FAILURE, parameter, true);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, (Exception)e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
                 return pointBalanceResponse;
             }
 
@@ -886,7 +886,7 @@ namespace BraviRen
             {
                 this.UpdateProviderEvent(Mode.Failure);
                 serviceCallStatus = PopulateStatus(ErrorFields.TIMEOUT, new Dictionary<string, string>(), true);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", providerEvent, (Exception)marsTOException, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", providerEvent, marsTOException, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
             }
             catch (Exception e)
             {
@@ -916,8 +916,7 @@ namespace BraviRen
                 // The client name is read from the marsEvent field rather than from parentEvent.
                 // Both refer to the same object in every call site shown.
                 this.providerEvent = this.InitializeEvent(string.Concat(serviceName, ".", operationName), marsEvent.ClientName, parentEvent);
-                MMSEvent marsNetTenderDepositEvent = this.providerEvent as MMSEvent;
-                EventServiceHelper.CreateEvent(marsNetTenderDepositEvent);
+                EventServiceHelper.CreateEvent(this.providerEvent as MMSEvent);
             }
             catch
             {
@@ -962,10 +961,9 @@ namespace BraviRen
         {
             try
             {
-                this.providerEvent.EndDateTime = new DateTime?(DateTime.Now);
+                this.providerEvent.EndDateTime = DateTime.Now;
                 this.providerEvent.Mode = mode;
-                MMSEvent marsEvent = this.providerEvent as MMSEvent;
-                EventServiceHelper.CreateEvent(marsEvent);
+                EventServiceHelper.CreateEvent(this.providerEvent as MMSEvent);
             }
             catch
             {
@@ -1153,7 +1151,7 @@ namespace BraviRen
                 parameter.Add("ErrorCode", this.GetStatusCodeFromErrorMessage(ErrorFields.PROCESS_FAILURE).ToString());
                 parameter.Add("ErrorDescription", "ProcessingError");
                 redeemPointResponse.status = this.PopulateStatus(ErrorFields.PROCESS_FAILURE, parameter, true);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, (Exception)e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
                 return redeemPointResponse;
             }
 
@@ -1278,7 +1276,7 @@ namespace BraviRen
             {
                 this.UpdateProviderEvent(Mode.Failure);
                 serviceCallStatus = PopulateStatus(ErrorFields.TIMEOUT, new Dictionary<string, string>(), true);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", providerEvent, (Exception)marsTOException, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", providerEvent, marsTOException, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
             }
             catch (Exception e)
             {
@@ -1587,8 +1585,7 @@ namespace BraviRen
         private AdjustOrderResponse InvokeBraviRenForReturnPoint(AdjustOrderRequest returnPointRequest, ApplicationData appData, out ServiceStatus serviceCallStatus)
         {
             MIWebServiceAwardConnectionSoapClient braviRenWebServiceClient = null;
-            AdjustOrderResponse response = null;
-            response = new AdjustOrderResponse();
+            AdjustOrderResponse response = new AdjustOrderResponse();
             serviceCallStatus = new ServiceStatus();
 
             try
@@ -1614,7 +1611,7 @@ namespace BraviRen
             {
                 this.UpdateProviderEvent(Mode.Failure);
                 serviceCallStatus = PopulateStatus(ErrorFields.TIMEOUT, new Dictionary<string, string>(), true);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", providerEvent, (Exception)marsTOException, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", providerEvent, marsTOException, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
             }
             catch (Exception e)
             {
@@ -1689,7 +1686,7 @@ namespace BraviRen
                 parameter.Add("ErrorCode", this.GetStatusCodeFromErrorMessage(ErrorFields.PROCESS_FAILURE).ToString());
                 parameter.Add("ErrorDescription", "ProcessingError");
                 returnPointResponse.status = this.PopulateStatus(ErrorFields.PROCESS_FAILURE, parameter, true);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, (Exception)e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
                 return returnPointResponse;
             }
 
@@ -1797,7 +1794,7 @@ namespace BraviRen
                 parameter.Add("ErrorCode", this.GetStatusCodeFromErrorMessage(ErrorFields.PROCESS_FAILURE).ToString());
                 parameter.Add("ErrorDescription", "ProcessingError");
                 response.status = this.PopulateStatus(ErrorFields.PROCESS_FAILURE, parameter, true);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, (Exception)e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
                 return response;
             }
 
@@ -1833,7 +1830,7 @@ namespace BraviRen
                 parameter.Add("ErrorCode", this.GetStatusCodeFromErrorMessage(ErrorFields.PROCESS_FAILURE).ToString());
                 parameter.Add("ErrorDescription", "ProcessingError");
                 response.status = this.PopulateStatus(ErrorFields.PROCESS_FAILURE, parameter, true);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, (Exception)e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
                 return response;
             }
 
@@ -1868,7 +1865,7 @@ namespace BraviRen
                 parameter.Add("ErrorCode", this.GetStatusCodeFromErrorMessage(ErrorFields.PROCESS_FAILURE).ToString());
                 parameter.Add("ErrorDescription", "ProcessingError");
                 response.status = this.PopulateStatus(ErrorFields.PROCESS_FAILURE, parameter, true);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, (Exception)e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
                 return response;
             }
 
@@ -1901,7 +1898,7 @@ namespace BraviRen
                 parameter.Add("ErrorCode", this.GetStatusCodeFromErrorMessage(ErrorFields.PROCESS_FAILURE).ToString());
                 parameter.Add("ErrorDescription", "ProcessingError");
                 response.status = this.PopulateStatus(ErrorFields.PROCESS_FAILURE, parameter, true);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, (Exception)e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", marsEvent, e, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
                 return response;
             }
 
@@ -1965,7 +1962,7 @@ namespace BraviRen
                     // method returns an empty string. No request text is logged in that case.
                     if (ConfigurationManager.AppSettings["SensitiveInfo"] != null)
                     {
-                        sensitivedataconfig = ConfigurationManager.AppSettings["SensitiveInfo"].ToString();
+                        sensitivedataconfig = ConfigurationManager.AppSettings["SensitiveInfo"];
                     }
 
                     if (!String.IsNullOrWhiteSpace(sensitivedataconfig) && null != xr)
@@ -1983,10 +1980,10 @@ namespace BraviRen
                                 // silently.
                                 if ((null != xpathparameters) && (xpathparameters.Length > 3))
                                 {
-                                    transactionnamespace = xpathparameters[0].ToString();
-                                    xpath = xpathparameters[1].ToString();
-                                    unitDepthParameter = xpathparameters[2].ToString();
-                                    action = xpathparameters[3].ToString();
+                                    transactionnamespace = xpathparameters[0];
+                                    xpath = xpathparameters[1];
+                                    unitDepthParameter = xpathparameters[2];
+                                    action = xpathparameters[3];
                                     // A non-integer depth skips the entry. The depth is compared
                                     // to the count of the element and all its ancestors.
                                     if (int.TryParse(unitDepthParameter,out xpathdepth))
