@@ -200,27 +200,27 @@ namespace BraviRen
                                 if (!string.IsNullOrWhiteSpace(braviRenParticipantAccountInfoResponse.GetUserProfileResult.AddressLine1) || !string.IsNullOrWhiteSpace(braviRenParticipantAccountInfoResponse.GetUserProfileResult.AddressLine2) || !string.IsNullOrWhiteSpace(braviRenParticipantAccountInfoResponse.GetUserProfileResult.City) || !string.IsNullOrWhiteSpace(braviRenParticipantAccountInfoResponse.GetUserProfileResult.StateProvinceCode) || !string.IsNullOrWhiteSpace(braviRenParticipantAccountInfoResponse.GetUserProfileResult.PostalCode)|| !string.IsNullOrWhiteSpace(braviRenParticipantAccountInfoResponse.GetUserProfileResult.BusinessName) || !string.IsNullOrWhiteSpace(braviRenParticipantAccountInfoResponse.GetUserProfileResult.CountryCode))
                                 {
                                     accountInfoResponse.participant.contactInformation.contactInformation.addresses = new Collection<Address>();
-                                    Address address_1 = new Address();
-                                    address_1.addressLine1 = braviRenParticipantAccountInfoResponse.GetUserProfileResult.AddressLine1;
-                                    address_1.addressLine2 = braviRenParticipantAccountInfoResponse.GetUserProfileResult.AddressLine2;
-                                    address_1.city = braviRenParticipantAccountInfoResponse.GetUserProfileResult.City;
+                                    Address address = new Address();
+                                    address.addressLine1 = braviRenParticipantAccountInfoResponse.GetUserProfileResult.AddressLine1;
+                                    address.addressLine2 = braviRenParticipantAccountInfoResponse.GetUserProfileResult.AddressLine2;
+                                    address.city = braviRenParticipantAccountInfoResponse.GetUserProfileResult.City;
 
                                     // The provider uses "USA" or "CAN" in StateProvinceCode to
                                     // mean the code itself is the usable region. Any other value
                                     // makes the full StateProvinceName the region instead.
                                     if (braviRenParticipantAccountInfoResponse.GetUserProfileResult.StateProvinceCode == "USA" || braviRenParticipantAccountInfoResponse.GetUserProfileResult.StateProvinceCode == "CAN")
                                     {
-                                        address_1.stateProvince = braviRenParticipantAccountInfoResponse.GetUserProfileResult.StateProvinceCode;
+                                        address.stateProvince = braviRenParticipantAccountInfoResponse.GetUserProfileResult.StateProvinceCode;
                                     }
                                     else
                                     {
-                                        address_1.stateProvince = braviRenParticipantAccountInfoResponse.GetUserProfileResult.StateProvinceName;
+                                        address.stateProvince = braviRenParticipantAccountInfoResponse.GetUserProfileResult.StateProvinceName;
                                     }
 
-                                    address_1.postalCode = braviRenParticipantAccountInfoResponse.GetUserProfileResult.PostalCode;
-                                    address_1.countryCode = braviRenParticipantAccountInfoResponse.GetUserProfileResult.CountryCode;
-                                    address_1.companyName = braviRenParticipantAccountInfoResponse.GetUserProfileResult.BusinessName;
-                                    accountInfoResponse.participant.contactInformation.contactInformation.addresses.Add(address_1);
+                                    address.postalCode = braviRenParticipantAccountInfoResponse.GetUserProfileResult.PostalCode;
+                                    address.countryCode = braviRenParticipantAccountInfoResponse.GetUserProfileResult.CountryCode;
+                                    address.companyName = braviRenParticipantAccountInfoResponse.GetUserProfileResult.BusinessName;
+                                    accountInfoResponse.participant.contactInformation.contactInformation.addresses.Add(address);
                                 }
                             }
 
@@ -882,11 +882,11 @@ namespace BraviRen
                 MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Received PointBalanceResponse from BraviRen", providerEvent, AppDomain.CurrentDomain.FriendlyName, response, Severity.Information);
                 serviceCallStatus = PopulateStatus(ErrorFields.SUCCESS, new Dictionary<string, string>(), true);
             }
-            catch (TimeoutException marsTOException)
+            catch (TimeoutException timeoutException)
             {
                 this.UpdateProviderEvent(Mode.Failure);
                 serviceCallStatus = PopulateStatus(ErrorFields.TIMEOUT, new Dictionary<string, string>(), true);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", providerEvent, marsTOException, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", providerEvent, timeoutException, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
             }
             catch (Exception e)
             {
@@ -1272,11 +1272,11 @@ namespace BraviRen
                 MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Received RedeemPointsResponse from BraviRen", providerEvent, AppDomain.CurrentDomain.FriendlyName, response, Severity.Information);
                 serviceCallStatus = PopulateStatus(ErrorFields.SUCCESS, new Dictionary<string, string>(), true);
             }
-            catch (TimeoutException marsTOException)
+            catch (TimeoutException timeoutException)
             {
                 this.UpdateProviderEvent(Mode.Failure);
                 serviceCallStatus = PopulateStatus(ErrorFields.TIMEOUT, new Dictionary<string, string>(), true);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", providerEvent, marsTOException, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", providerEvent, timeoutException, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
             }
             catch (Exception e)
             {
@@ -1607,11 +1607,11 @@ namespace BraviRen
                 MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Received ReturnPointsResponse from BraviRen", providerEvent, AppDomain.CurrentDomain.FriendlyName, response, Severity.Information);
                 serviceCallStatus = PopulateStatus(ErrorFields.SUCCESS, new Dictionary<string, string>(), true);
             }
-            catch (TimeoutException marsTOException)
+            catch (TimeoutException timeoutException)
             {
                 this.UpdateProviderEvent(Mode.Failure);
                 serviceCallStatus = PopulateStatus(ErrorFields.TIMEOUT, new Dictionary<string, string>(), true);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", providerEvent, marsTOException, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", providerEvent, timeoutException, AppDomain.CurrentDomain.FriendlyName, Severity.Error);
             }
             catch (Exception e)
             {
@@ -1999,16 +1999,16 @@ namespace BraviRen
                                         // The depth filter keeps only matches at that nesting
                                         // level. With depth 3, a Card directly under Order under
                                         // the root counts Card, Order and root as 3.
-                                        var senstiveInfos = xe.XPathSelectElements("//a:" + xpath, namespaceManager).Where(xe1 => xe1.AncestorsAndSelf().Count().Equals(xpathdepth));
-                                        if (null != senstiveInfos)
+                                        var sensitiveInfos = xe.XPathSelectElements("//a:" + xpath, namespaceManager).Where(element => element.AncestorsAndSelf().Count().Equals(xpathdepth));
+                                        if (null != sensitiveInfos)
                                         {
-                                            foreach (XElement senstiveInfo in senstiveInfos)
+                                            foreach (XElement sensitiveInfo in sensitiveInfos)
                                             {
                                                 // CLEAR is the only recognised action. Other values
                                                 // match elements but leave them intact.
-                                                if (null != senstiveInfo && action == "CLEAR")
+                                                if (null != sensitiveInfo && action == "CLEAR")
                                                 {
-                                                    Clear(senstiveInfo);
+                                                    Clear(sensitiveInfo);
                                                 }
                                             }
                                         }
